@@ -1,0 +1,9 @@
+namespace glo2vbo
+{
+    public enum SpeedUnits
+    {
+        Unintialized,
+        Mph,
+        Kph
+    }
+}
