@@ -43,6 +43,18 @@ namespace glo2vbo.Tests
                 work.Add(() =>
                 {
                     dialogError = null;
+                    Form unexpected = null;
+                    System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer { Interval = 2000 };
+                    watchdog.Tick += (sender, e) =>
+                    {
+                        if (unexpected != null && unexpected.Visible)
+                        {
+                            dialogError = dialogError ?? new InvalidOperationException("unexpected popup: " + Find(unexpected, "labelMessage").Text);
+                            unexpected.Close();
+                        }
+                        unexpected = Application.OpenForms.OfType<ModalPopup>().FirstOrDefault(x => x.Visible);
+                    };
+                    watchdog.Start();
                     try
                     {
                         body();
@@ -51,6 +63,7 @@ namespace glo2vbo.Tests
                     {
                         error = e;
                     }
+                    watchdog.Dispose();
                     foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
                         form.Close();
                     Pump(300);
@@ -210,7 +223,8 @@ namespace glo2vbo.Tests
             int before = list.Items.Count;
             Connect(form);
             Click(form, "buttonLog");
-            WaitFor(() => Field(form, "cursample") != null && string.CompareOrdinal(((datapoint)Field(form, "cursample")).timestamp, until) >= 0);
+            WaitFor(() => (long)Field(form, "logState") == 2);
+            WaitFor(() => string.CompareOrdinal(((datapoint)Field(form, "cursample")).timestamp, until) >= 0);
             Click(form, "buttonLog");
             WaitFor(() => (long)Field(form, "logState") == 0);
             Disconnect(form);
