@@ -14,36 +14,49 @@ using glo2vbo.Properties;
 
 namespace glo2vbo.Tests
 {
-    public class AnalyzeTests
+    // The perfdb stand-in on a free port, reached through http_proxy as the README's start does.
+    public sealed class PerfdbServer : IDisposable
     {
-        static AnalyzeTests()
+        readonly Process perfdb;
+
+        public PerfdbServer()
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Process perfdb = Process.Start(new ProcessStartInfo("python3", "stubs/perfdb/perfdb.py " + port)
+            this.perfdb = Process.Start(new ProcessStartInfo("python3", "stubs/perfdb/perfdb.py " + port)
             {
                 WorkingDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."),
                 UseShellExecute = false
             });
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => perfdb.Kill();
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
             DateTime end = DateTime.Now.AddSeconds(10);
-            while (true)
+            while (!Listening(port) && DateTime.Now < end)
+                System.Threading.Thread.Sleep(100);
+        }
+
+        static bool Listening(int port)
+        {
+            try
             {
-                try
-                {
-                    new TcpClient("127.0.0.1", port).Close();
-                    break;
-                }
-                catch (SocketException) when (DateTime.Now < end)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
+                new TcpClient("127.0.0.1", port).Close();
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
             }
         }
 
+        public void Dispose()
+        {
+            this.perfdb.Kill();
+        }
+    }
+
+    public class AnalyzeTests : IClassFixture<PerfdbServer>
+    {
         // What the Analyze button's thread runs; its last step, the shell opening the report, fails under Mono on Linux.
         static void Upload(Form1 form, string file)
         {

@@ -26,8 +26,8 @@ namespace glo2vbo.Tests
         {
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, ".local/share"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
             Application.ThreadException += (sender, e) => dialogError = dialogError ?? e.Exception;
             Thread thread = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); });
             thread.IsBackground = true;
@@ -157,7 +157,7 @@ namespace glo2vbo.Tests
 
         public static void Menu(Form form, string name)
         {
-            form.MainMenuStrip.Items.Find(name, true).Single().PerformClick();
+            form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(menu => menu.DropDownItems.OfType<ToolStripItem>()).Single(item => item.Name == name).PerformClick();
         }
 
         public static object Field(Form1 form, string name)
