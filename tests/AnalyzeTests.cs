@@ -10,8 +10,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
-using glo2vbo.Properties;
-
 namespace glo2vbo.Tests
 {
     // The perfdb stand-in on a free port, reached through http_proxy as the README's start does.
