@@ -82,7 +82,6 @@ namespace glo2vbo {
             // 
             // buttonConfigureOK
             // 
-            this.buttonConfigureOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonConfigureOK.Location = new System.Drawing.Point(286, 383);
             this.buttonConfigureOK.Name = "buttonConfigureOK";
             this.buttonConfigureOK.Size = new System.Drawing.Size(75, 23);

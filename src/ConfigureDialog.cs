@@ -69,7 +69,6 @@ namespace glo2vbo {
 
         private void buttonConfigureOK_Click(object sender, EventArgs e) {
             // If anything goes wrong here, resume showing configuration menu.
-            this.DialogResult = DialogResult.OK;
             string err = "Unknown error!";
             try {
                 // Ensure that log file directory is valid.
@@ -195,6 +194,7 @@ namespace glo2vbo {
                 mainForm.timings = timings;
                 mainForm.LogFileFolder = textBoxLogFolder.Text;
                 mainForm.Email = textBoxEmail.Text;
+                this.DialogResult = DialogResult.OK;
             } catch (Exception err2) {
                 this.DialogResult = DialogResult.None;
                 using (ModalPopup mp = new ModalPopup("Error!", err + "\n(" + err2.Message + ")")) {

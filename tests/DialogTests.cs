@@ -108,17 +108,31 @@ namespace glo2vbo.Tests
                     };
                     Check(dialog, "checkBoxTiming1");
                     Set(dialog, "textBoxTiming1Start", "0");
-                    for (int i = 0; i < cases.Length; i++)
+                    // Each failed OK in its own turn, the modal loop running between them, as a user's clicks come.
+                    int i = 0;
+                    System.Windows.Forms.Timer next = new System.Windows.Forms.Timer { Interval = 300 };
+                    Action fail = () =>
                     {
                         Set(dialog, cases[i][0], cases[i][1]);
                         Func<string> popup = Gui.Popup();
                         Gui.Click(dialog, "buttonConfigureOK");
                         Gui.WaitFor(() => popup() != null);
                         errors[i] = popup();
+                        next.Start();
+                    };
+                    next.Tick += (sender, e) =>
+                    {
+                        next.Stop();
                         stayedOpen &= dialog.Visible;
+                        if (!stayedOpen)
+                            return;
                         Set(dialog, cases[i][0], cases[i][2]);
-                    }
-                    Gui.Click(dialog, "buttonConfigureCancel");
+                        if (++i < cases.Length)
+                            fail();
+                        else
+                            Gui.Click(dialog, "buttonConfigureOK");
+                    };
+                    fail();
                 });
 
                 Assert.True(stayedOpen);
@@ -126,12 +140,21 @@ namespace glo2vbo.Tests
                 Assert.StartsWith("Error!: Invalid minimum keep speed", errors[1]);
                 Assert.StartsWith("Error!: Invalid e-mail address", errors[2]);
                 Assert.StartsWith("Error!: Stop speed #1 must be greater than start speed #1", errors[3]);
-                Assert.Equal("driver@example.com", form.Email);
-                Assert.Equal(80, form.KeepSpeed);
+                Assert.Equal("someone@example.com", form.Email);
+                Assert.Equal(10 * 1.60934, form.KeepSpeed, 6);
+                Assert.Equal("0-100", Gui.Find(form, "labelTiming1Range").Text);
+
+                Configure(form, dialog =>
+                {
+                    Set(dialog, "textBoxEmail", "other@example.com");
+                    Set(dialog, "textBoxTiming1End", "60");
+                    Gui.Click(dialog, "buttonConfigureCancel");
+                });
+                Assert.Equal("someone@example.com", form.Email);
                 Assert.Equal(SpeedUnits.Mph, form.SpeedUnits);
                 Assert.Equal(folder, form.LogFileFolder);
-                Assert.Equal(0, form.timings[0].stopSpeed);
-                Assert.Equal("", Gui.Find(form, "labelTiming1Range").Text);
+                Assert.Equal(100 * 1.60934, form.timings[0].stopSpeed, 6);
+                Assert.Equal("0-100", Gui.Find(form, "labelTiming1Range").Text);
             });
         }
 
