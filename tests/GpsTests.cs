@@ -45,7 +45,7 @@ namespace glo2vbo.Tests
             Gui.Run(() =>
             {
                 double[] knots = Enumerable.Range(0, 60).Select(i => 20.0 + i * 0.25).ToArray();
-                Gui.Device("Garmin GLO #1", Gui.Nmea(knots));
+                Gui.Device("Garmin GLO #1", Gui.Nmea(knots).Replace(",100.0,M,", ",1609.3,M,"));
                 Form1 form = Gui.Start(s => s.GPSDevice = "Garmin GLO #1");
                 string[] nmea = Gui.DataLines(Gui.Log(form, Gui.Time(40)).Single());
 
@@ -56,7 +56,7 @@ namespace glo2vbo.Tests
                 string[] both = vbspt.Where(line => nmea.Any(other => other.Substring(4, 9) == line.Substring(4, 9))).ToArray();
                 Assert.True(both.Length >= 20);
                 Assert.All(both, line => Assert.Contains(line, nmea));
-                Assert.Contains("009 120003.00 +02856.503000 +07339.800000 050.93 012.50 +0100.00", vbspt);
+                Assert.Contains("009 120003.00 +02856.503000 +07339.800000 050.93 012.50 +1609.30", vbspt);
             });
         }
 
@@ -74,7 +74,7 @@ namespace glo2vbo.Tests
                 Put(message, 25, 4, (122 * 60 + 19.8) * 100000);
                 Put(message, 29, 2, Math.Round(knots[i] * 100));
                 Put(message, 31, 2, 1250);
-                Put(message, 33, 3, 10000);
+                Put(message, 33, 3, 160930);
                 text.Append(Encoding.GetEncoding(28591).GetString(message));
             }
             return text.ToString();

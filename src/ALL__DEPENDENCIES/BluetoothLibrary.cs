@@ -425,7 +425,7 @@ namespace glo2vbo.Bluetooth
                 (longitude % 60),
                 (east ? 'W' : 'E'));
             return String.Format("$GPRMC,{0},A,{1},{2},{3:N2},{4:N1},,,,\r\n" +
-                                "$GPGGA,{5},{6},{7},1,{8},,{9:N2},M,,,\r\n",
+                                "$GPGGA,{5},{6},{7},1,{8},,{9:F2},M,,,\r\n",
                 sTime, lat, lon, speed, track,
                 sTime, lat, lon, sats, height);
         }
