@@ -169,26 +169,26 @@ namespace glo2vbo {
                 // Only save timings if they changed, so elapsed will carry over if user doesn't change anything.
                 if (checkBoxTiming1.Checked) {
                     timings[0] = new timing { startSpeed = (double.Parse(textBoxTiming1Start.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)), stopSpeed = (double.Parse(textBoxTiming1End.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)) };
-                    if (timings[0].startSpeed == mainForm.timings[0].startSpeed && timings[0].stopSpeed == mainForm.timings[0].stopSpeed) {
-                        timings[0].elapsed = mainForm.timings[0].elapsed;
+                    if (textBoxTiming1Start.Text == string.Format("{0:F1}", mainForm.timings[0].startSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371)) && textBoxTiming1End.Text == string.Format("{0:F1}", mainForm.timings[0].stopSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371))) {
+                        timings[0] = mainForm.timings[0];
                     }
                 }
                 if (checkBoxTiming2.Checked) {
                     timings[1] = new timing { startSpeed = (double.Parse(textBoxTiming2Start.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)), stopSpeed = (double.Parse(textBoxTiming2End.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)) };
-                    if (timings[1].startSpeed == mainForm.timings[1].startSpeed && timings[1].stopSpeed == mainForm.timings[1].stopSpeed) {
-                        timings[1].elapsed = mainForm.timings[1].elapsed;
+                    if (textBoxTiming2Start.Text == string.Format("{0:F1}", mainForm.timings[1].startSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371)) && textBoxTiming2End.Text == string.Format("{0:F1}", mainForm.timings[1].stopSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371))) {
+                        timings[1] = mainForm.timings[1];
                     }
                 }
                 if (checkBoxTiming3.Checked) {
                     timings[2] = new timing { startSpeed = (double.Parse(textBoxTiming3Start.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)), stopSpeed = (double.Parse(textBoxTiming3End.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)) };
-                    if (timings[2].startSpeed == mainForm.timings[2].startSpeed && timings[2].stopSpeed == mainForm.timings[2].stopSpeed) {
-                        timings[2].elapsed = mainForm.timings[2].elapsed;
+                    if (textBoxTiming3Start.Text == string.Format("{0:F1}", mainForm.timings[2].startSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371)) && textBoxTiming3End.Text == string.Format("{0:F1}", mainForm.timings[2].stopSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371))) {
+                        timings[2] = mainForm.timings[2];
                     }
                 }
                 if (checkBoxTiming4.Checked) {
                     timings[3] = new timing { startSpeed = (double.Parse(textBoxTiming4Start.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)), stopSpeed = (double.Parse(textBoxTiming4End.Text) * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 1.60934)) };
-                    if (timings[3].startSpeed == mainForm.timings[3].startSpeed && timings[3].stopSpeed == mainForm.timings[3].stopSpeed) {
-                        timings[3].elapsed = mainForm.timings[3].elapsed;
+                    if (textBoxTiming4Start.Text == string.Format("{0:F1}", mainForm.timings[3].startSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371)) && textBoxTiming4End.Text == string.Format("{0:F1}", mainForm.timings[3].stopSpeed * (mainForm.SpeedUnits == SpeedUnits.Kph ? 1.0 : 0.621371))) {
+                        timings[3] = mainForm.timings[3];
                     }
                 }
                 mainForm.timings = timings;

@@ -254,7 +254,7 @@ namespace glo2vbo
             if (val >= 0)
                 s += "+";
 
-            s += String.Format("{0:00000.000000}", val);
+            s += String.Format(CultureInfo.InvariantCulture, "{0:00000.000000}", val);
             return s;
         }
 
@@ -265,7 +265,7 @@ namespace glo2vbo
             if (val >= 0)
                 s += "+";
 
-            s += String.Format("{0:0000.00}", val);
+            s += String.Format(CultureInfo.InvariantCulture, "{0:0000.00}", val);
             return s;
         }
 
@@ -340,9 +340,9 @@ namespace glo2vbo
 
         private void OutputSample(datapoint sample)
         {
-            string s = String.Format("{0:D3} {1}.{2:D2} {3} {4} {5:000.00} {6:000.00} {7}\r\n", sample.satellites,
+            string s = String.Format(CultureInfo.InvariantCulture, "{0:D3} {1}.{2:D2} {3} {4} {5:000.00} {6:000.00} {7}\r\n", sample.satellites,
                 sample.timestamp.Substring(0, 6),
-                (sample.timestamp.Contains('.')) ? (int)(double.Parse(sample.timestamp.Substring(6)) * 100) : 0,
+                (sample.timestamp.Contains('.')) ? (int)Math.Round(double.Parse(sample.timestamp.Substring(6), CultureInfo.InvariantCulture) * 100) : 0,
                 FormatLatLon(sample.latitude), FormatLatLon(sample.longitude), sample.speed, sample.heading, FormatAlt(sample.altitude));
             logFile.Write(Encoding.ASCII.GetBytes(s), 0, s.Length);
         }
@@ -547,7 +547,7 @@ namespace glo2vbo
                             }
                             cursample = new datapoint();
                             cursample.timestamp = NormalizeTimestampString(fields[1]);
-                            double speed = double.Parse(fields[7]) * 1.852;
+                            double speed = double.Parse(fields[7], CultureInfo.InvariantCulture) * 1.852;
                             if (speed <= this.minspeed)
                                 speed = 0;
                             cursample.speed = speed;
@@ -556,14 +556,14 @@ namespace glo2vbo
                             else
                                 cursample.accel = 0;
                             int offset = fields[3].IndexOf('.');
-                            cursample.latitude = double.Parse(fields[3].Substring(offset - 2)) + double.Parse(fields[3].Substring(0, offset - 2)) * 60.0;
+                            cursample.latitude = double.Parse(fields[3].Substring(offset - 2), CultureInfo.InvariantCulture) + double.Parse(fields[3].Substring(0, offset - 2), CultureInfo.InvariantCulture) * 60.0;
                             if (fields[4] == "S")
                                 cursample.latitude *= -1;
                             offset = fields[5].IndexOf('.');
-                            cursample.longitude = double.Parse(fields[5].Substring(offset - 2)) + double.Parse(fields[5].Substring(0, offset - 2)) * 60.0;
+                            cursample.longitude = double.Parse(fields[5].Substring(offset - 2), CultureInfo.InvariantCulture) + double.Parse(fields[5].Substring(0, offset - 2), CultureInfo.InvariantCulture) * 60.0;
                             if (fields[6] == "E")
                                 cursample.longitude *= -1;
-                            cursample.heading = fields[8] == "" ? 0 : double.Parse(fields[8]);
+                            cursample.heading = fields[8] == "" ? 0 : double.Parse(fields[8], CultureInfo.InvariantCulture);
                         }
                         else if (block.StartsWith("$GPGGA"))  // GPS Fix data
                         {
@@ -573,7 +573,7 @@ namespace glo2vbo
                             if (cursample == null || fields[6] == "0" || !cursample.timestamp.Equals(NormalizeTimestampString(fields[1])))
                                 continue;
                             if (fields[9] != "")
-                                cursample.altitude = double.Parse(fields[9]);
+                                cursample.altitude = double.Parse(fields[9], CultureInfo.InvariantCulture);
                             if (fields[7] != "")
                                 cursample.satellites = int.Parse(fields[7]);
 
@@ -739,6 +739,18 @@ namespace glo2vbo
                     gps.Close();
                 try
                 {
+                    // a log still open when the link ends is closed as Stop does
+                    if (nmeaFile != null)
+                        nmeaFile.Close();
+                    if (logFile != null)
+                    {
+                        logFile.Close();
+                        AddItem(listBoxFiles, logFile.Name);
+                        cursample = prevsample = null;
+                        this.ResetTimings();
+                    }
+                    logFile = nmeaFile = null;
+                    Interlocked.Exchange(ref logState, 0);
                     this.Invoke(new Action(() =>
                     {
                         buttonConnect.Enabled = true;
@@ -922,65 +934,82 @@ namespace glo2vbo
             // check for file existing at top, if we have, skip the post request BLOCKING call
 
             string analysisFile = fileName.Replace(".vbo", ".html");
+            string errMsg = null;
             if (!File.Exists(analysisFile))
             {
-                // multipart post & write the html response
-                bool calibrate = true;
-                string TemplateId = "YOUR_TEMPLATE_ID";
-                string Email = this.Email;
-                const string PostUrl = "http://www.vboxtools.com/perfdb_submit.php"; // POST destination
-                WebRequest webRequest = WebRequest.Create(PostUrl);
-                string postDataBoundary = "----PostBoundary" + string.Format("{0}", DateTime.Now.Ticks);
-                webRequest.Method = "POST";
-                webRequest.ContentType = "multipart/form-data; boundary=" + postDataBoundary;
-                using (Stream requestStream = webRequest.GetRequestStream())
+                try
                 {
-                    StreamWriter requestWriter = new StreamWriter(requestStream);
-
-                    requestWriter.Write("--" + postDataBoundary + "\r\n");
-                    requestWriter.Write("Content-Disposition: form-data; name=\"vbFile\"; filename=\"{0}\"\r\n", fileName);
-                    requestWriter.Write("Content-Type: application/octet-stream\r\n\r\n");
-
-                    requestWriter.Write(File.ReadAllText(fileName));
-                    requestWriter.Write("\r\n");
-                    if (calibrate)
+                    // multipart post & write the html response
+                    bool calibrate = true;
+                    string TemplateId = "YOUR_TEMPLATE_ID";
+                    string Email = this.Email;
+                    const string PostUrl = "http://www.vboxtools.com/perfdb_submit.php"; // POST destination
+                    WebRequest webRequest = WebRequest.Create(PostUrl);
+                    string postDataBoundary = "----PostBoundary" + string.Format("{0}", DateTime.Now.Ticks);
+                    webRequest.Method = "POST";
+                    webRequest.ContentType = "multipart/form-data; boundary=" + postDataBoundary;
+                    using (Stream requestStream = webRequest.GetRequestStream())
                     {
+                        StreamWriter requestWriter = new StreamWriter(requestStream);
+
                         requestWriter.Write("--" + postDataBoundary + "\r\n");
-                        requestWriter.Write("Content-Disposition: form-data; name=\"accelTests\"\r\n\r\n1\r\n");
+                        requestWriter.Write("Content-Disposition: form-data; name=\"vbFile\"; filename=\"{0}\"\r\n", fileName);
+                        requestWriter.Write("Content-Type: application/octet-stream\r\n\r\n");
+
+                        requestWriter.Write(File.ReadAllText(fileName));
+                        requestWriter.Write("\r\n");
+                        if (calibrate)
+                        {
+                            requestWriter.Write("--" + postDataBoundary + "\r\n");
+                            requestWriter.Write("Content-Disposition: form-data; name=\"accelTests\"\r\n\r\n1\r\n");
+                        }
+                        requestWriter.Write("--" + postDataBoundary + "\r\n");
+                        requestWriter.Write("Content-Disposition: form-data; name=\"MAX_FILE_SIZE\"\r\n\r\n10000000\r\n");
+                        requestWriter.Write("--" + postDataBoundary + "\r\n");
+                        requestWriter.Write("Content-Disposition: form-data; name=\"emailName\"\r\n\r\n\r\n");
+                        requestWriter.Write("--" + postDataBoundary + "\r\n");
+                        requestWriter.Write("Content-Disposition: form-data; name=\"emailAddress\"\r\n\r\n" + Email + "\r\n");
+                        requestWriter.Write("--" + postDataBoundary + "\r\n");
+                        requestWriter.Write("Content-Disposition: form-data; name=\"templateID\"\r\n\r\n" + TemplateId + "\r\n");
+                        requestWriter.Write("--" + postDataBoundary + "\r\n");
+                        requestWriter.Write("Content-Disposition: form-data; name=\"anon\"\r\n\r\n0\r\n");
+                        requestWriter.Write("--" + postDataBoundary + "--\r\n");
+
+                        requestWriter.Flush();
+
                     }
-                    requestWriter.Write("--" + postDataBoundary + "\r\n");
-                    requestWriter.Write("Content-Disposition: form-data; name=\"MAX_FILE_SIZE\"\r\n\r\n10000000\r\n");
-                    requestWriter.Write("--" + postDataBoundary + "\r\n");
-                    requestWriter.Write("Content-Disposition: form-data; name=\"emailName\"\r\n\r\n\r\n");
-                    requestWriter.Write("--" + postDataBoundary + "\r\n");
-                    requestWriter.Write("Content-Disposition: form-data; name=\"emailAddress\"\r\n\r\n" + Email + "\r\n");
-                    requestWriter.Write("--" + postDataBoundary + "\r\n");
-                    requestWriter.Write("Content-Disposition: form-data; name=\"templateID\"\r\n\r\n" + TemplateId + "\r\n");
-                    requestWriter.Write("--" + postDataBoundary + "\r\n");
-                    requestWriter.Write("Content-Disposition: form-data; name=\"anon\"\r\n\r\n0\r\n");
-                    requestWriter.Write("--" + postDataBoundary + "--\r\n");
+                    WebResponse webResponse = webRequest.GetResponse();
+                    string response = null;
 
-                    requestWriter.Flush();
-
+                    using (Stream requestStream = webResponse.GetResponseStream())
+                    {
+                        StreamReader responseReader = new StreamReader(requestStream);
+                        response = responseReader.ReadToEnd();
+                    }
+                    File.WriteAllText(analysisFile, response);
                 }
-                WebResponse webResponse = webRequest.GetResponse();
-                string response = null;
-
-                using (Stream requestStream = webResponse.GetResponseStream())
+                catch (Exception err)
                 {
-                    StreamReader responseReader = new StreamReader(requestStream);
-                    response = responseReader.ReadToEnd();
+                    // a failed post shows its error, as the GPS thread does, instead of ending the program
+                    errMsg = err.Message;
                 }
-                File.WriteAllText(analysisFile, response);
             }
 
             this.Invoke(new Action(() =>
             {
                 this.Cursor = Cursors.Default;
                 buttonListBoxUpload.Enabled = true;
+                if (errMsg != null)
+                {
+                    using (ModalPopup popup = new ModalPopup("Error!", errMsg))
+                    {
+                        popup.ShowDialog();
+                    }
+                }
             })
             );
-            System.Diagnostics.Process.Start(analysisFile);
+            if (errMsg == null)
+                System.Diagnostics.Process.Start(analysisFile);
         }
 
         private void buttonListBoxUpload_Click(object sender, EventArgs e)

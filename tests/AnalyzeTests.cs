@@ -77,6 +77,25 @@ namespace glo2vbo.Tests
                 string vbo = Gui.Log(form, Gui.Time(25)).Single();
                 string[] lines = Gui.DataLines(vbo);
 
+                // a post that can't reach the server shows its error and saves no report
+                TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+                closed.Start();
+                IWebProxy proxy = WebRequest.DefaultWebProxy;
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port);
+                closed.Stop();
+                Func<string> popup = Gui.Popup();
+                try
+                {
+                    Upload(form, vbo);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+                Gui.WaitFor(() => popup() != null);
+                Assert.StartsWith("Error!: ", popup());
+                Assert.False(File.Exists(Path.ChangeExtension(vbo, ".html")));
+
                 Upload(form, vbo);
 
                 string report = File.ReadAllText(Path.ChangeExtension(vbo, ".html"));

@@ -82,7 +82,7 @@ namespace glo2vbo.Tests
                     Gui.Click(dialog, "buttonConfigureOK");
                 });
                 Assert.Equal(50 * 1.60934, Settings.Default.KeepSpeed, 6);
-                Assert.Equal(62.1 * 1.60934, form.timings[0].stopSpeed, 6);
+                Assert.Equal(100, form.timings[0].stopSpeed);
                 Assert.Equal("0-62", Gui.Find(form, "labelTiming1Range").Text);
                 Assert.Equal("0.0 mph", Gui.Find(form, "labelSpeed").Text);
             });

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -51,7 +52,17 @@ namespace glo2vbo.Tests
 
                 Gui.Device("VBSport 1", Vbspt(knots));
                 form.GpsDevice = "VBSport 1";
-                string[] vbspt = Gui.DataLines(Gui.Log(form, Gui.Time(40)).Single());
+                // the GPS thread under a culture with a decimal comma still reads and writes NMEA and VBO numbers with a point
+                CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+                string[] vbspt;
+                try
+                {
+                    vbspt = Gui.DataLines(Gui.Log(form, Gui.Time(40)).Single());
+                }
+                finally
+                {
+                    CultureInfo.DefaultThreadCurrentCulture = null;
+                }
 
                 string[] both = vbspt.Where(line => nmea.Any(other => other.Substring(4, 9) == line.Substring(4, 9))).ToArray();
                 Assert.True(both.Length >= 20);
@@ -109,6 +120,17 @@ namespace glo2vbo.Tests
                 Assert.Contains(Gui.Nmea(Enumerable.Range(0, 21).Select(i => i * 0.5).ToArray()).Substring(20 * 136), File.ReadAllText(Path.Combine(folder, "drive0001.nmea")));
 
                 Assert.Equal(new[] { Path.Combine(folder, "drive0002.vbo") }, Gui.Log(form, Gui.Time(30)));
+
+                // Disconnect while logging closes and lists the log as Stop does
+                Gui.Connect(form);
+                Gui.Click(form, "buttonLog");
+                Gui.WaitFor(() => (long)Gui.Field(form, "logState") == 2);
+                Gui.WaitFor(() => string.CompareOrdinal(((datapoint)Gui.Field(form, "cursample")).timestamp, Gui.Time(20)) >= 0);
+                Gui.Disconnect(form);
+                Assert.Equal(0, (long)Gui.Field(form, "logState"));
+                string last = ((ListBox)Gui.Find(form, "listBoxFiles")).Items.Cast<string>().Last();
+                Assert.Equal(Path.Combine(folder, "drive0003.vbo"), last);
+                Assert.Contains(Gui.DataLines(last), line => line.Substring(4, 9) == Gui.Time(19));
             });
         }
 
@@ -206,6 +228,10 @@ namespace glo2vbo.Tests
 
                 Gui.Device("Garmin GLO #4", Gui.Nmea(Gui.Repeat(10, 5)));
                 form.GpsDevice = "Garmin GLO #4";
+                Assert.Equal("Error!: Read from GPS timed out, try power cycling it.", ConnectFails(form));
+
+                Gui.Device("VBSport 5", Vbspt(Gui.Repeat(10, 5)));
+                form.GpsDevice = "VBSport 5";
                 Assert.Equal("Error!: Read from GPS timed out, try power cycling it.", ConnectFails(form));
             });
         }

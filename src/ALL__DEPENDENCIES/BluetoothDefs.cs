@@ -11,7 +11,7 @@ namespace glo2vbo.Bluetooth
             LupReturnName = 0x0010,
             LupReturnType = 0x0020,
             LupReturnAddr = 0x0100,
-            LupFlushCache = 0x2000
+            LupFlushCache = 0x1000
         }
 
         public enum WsaErrors

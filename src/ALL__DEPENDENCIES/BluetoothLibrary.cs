@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 namespace glo2vbo.Bluetooth
@@ -416,15 +417,15 @@ namespace glo2vbo.Bluetooth
                 clockTime.Minute,
                 clockTime.Second,
                 clockTime.Millisecond / 10);
-            lat = String.Format("{0}{1:00.000000},{2}",
+            lat = String.Format(CultureInfo.InvariantCulture, "{0:D2}{1:00.000000},{2}",
                 (int)(latitude / 60),
                 (latitude % 60),
                 (north ? 'N' : 'S'));
-            lon = String.Format("{0:D3}{1:00.000000},{2}",
+            lon = String.Format(CultureInfo.InvariantCulture, "{0:D3}{1:00.000000},{2}",
                 (int)(longitude / 60),
                 (longitude % 60),
                 (east ? 'W' : 'E'));
-            return String.Format("$GPRMC,{0},A,{1},{2},{3:N2},{4:N1},,,,\r\n" +
+            return String.Format(CultureInfo.InvariantCulture, "$GPRMC,{0},A,{1},{2},{3:N2},{4:N1},,,,\r\n" +
                                 "$GPGGA,{5},{6},{7},1,{8},,{9:F2},M,,,\r\n",
                 sTime, lat, lon, speed, track,
                 sTime, lat, lon, sats, height);
@@ -460,7 +461,7 @@ namespace glo2vbo.Bluetooth
             }
             catch( Exception )
             {
-                return null;
+                throw;
             }
         }
 
@@ -498,7 +499,7 @@ namespace glo2vbo.Bluetooth
                     int read;
                     if (!Read(messageBuffer, pos, messageBuffer.Length - pos, out read))
                     {
-                        return null;
+                        throw new System.IO.IOException();
                     }
                     else if (read == 0)
                     {
