@@ -92,7 +92,6 @@ namespace glo2vbo.Tests
                 {
                     WebRequest.DefaultWebProxy = proxy;
                 }
-                Gui.WaitFor(() => popup() != null);
                 Assert.StartsWith("Error!: ", popup());
                 Assert.False(File.Exists(Path.ChangeExtension(vbo, ".html")));
 
