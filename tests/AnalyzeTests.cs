@@ -17,12 +17,19 @@ namespace glo2vbo.Tests
     {
         readonly Process perfdb;
 
-        public PerfdbServer()
+        // A loopback port that nothing listens on.
+        public static int FreePort()
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
+            return port;
+        }
+
+        public PerfdbServer()
+        {
+            int port = FreePort();
             this.perfdb = Process.Start(new ProcessStartInfo("python3", "stubs/perfdb/perfdb.py " + port)
             {
                 WorkingDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."),
@@ -78,11 +85,8 @@ namespace glo2vbo.Tests
                 string[] lines = Gui.DataLines(vbo);
 
                 // a post that can't reach the server shows its error and saves no report
-                TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-                closed.Start();
                 IWebProxy proxy = WebRequest.DefaultWebProxy;
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port);
-                closed.Stop();
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + PerfdbServer.FreePort());
                 Func<string> popup = Gui.Popup();
                 try
                 {
