@@ -719,7 +719,7 @@ namespace glo2vbo
                                 this.UpdateTimingsDisplays();
                                 if (debug)
                                 {
-                                    SetText(labelDebug, String.Format("{0:F1} b/s, {1} s, {2} i, {3} d", ((float)datacount / time.TotalSeconds), samples, interps, drops));
+                                    SetText(labelDebug, String.Format("{0:F1} b/s, {1} s, {2} i, {3} d", (datacount / time.TotalSeconds), samples, interps, drops));
                                 }
                                 datacount = 0;
                             }
@@ -899,7 +899,6 @@ namespace glo2vbo
 
         private void listBoxFiles_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ListBox lb = (ListBox)sender;
             if (listBoxFiles.SelectedIndex != -1)
             {
                 buttonListBoxUpload.Enabled = true;

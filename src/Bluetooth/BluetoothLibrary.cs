@@ -339,7 +339,7 @@ namespace glo2vbo.Bluetooth
                     endianHelper = (uint)buffer[offset + i] << (8 * (length - i - 1));
                     _retVal = _retVal | endianHelper;
                 }
-                retVal = (double)_retVal / (double)multiplier;
+                retVal = (double)_retVal / multiplier;
             }
 
             return retVal;
