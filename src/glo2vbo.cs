@@ -347,6 +347,21 @@ namespace glo2vbo
             logFile.Write(Encoding.ASCII.GetBytes(s), 0, s.Length);
         }
 
+        private void CloseLogFile()
+        {
+            logFile.Close();
+            AddItem(listBoxFiles, logFile.Name);
+            logFile = null;
+            if (nmeaFile != null)
+            {
+                nmeaFile.Close();
+                nmeaFile = null;
+            }
+            cursample = prevsample = null;
+            this.ResetTimings();
+            Interlocked.Exchange(ref logState, 0);
+        }
+
         private void ResetTimings()
         {
             this.prevSpeed = 0.0;
@@ -511,17 +526,7 @@ namespace glo2vbo
                     // if the log is being closed
                     if (Interlocked.Read(ref logState) == 3)
                     {
-                        logFile.Close();
-                        AddItem(listBoxFiles, logFile.Name);
-                        logFile = null;
-                        if (nmeaFile != null)
-                        {
-                            nmeaFile.Close();
-                            nmeaFile = null;
-                        }
-                        cursample = prevsample = null;
-                        this.ResetTimings();
-                        Interlocked.Exchange(ref logState, 0);
+                        this.CloseLogFile();
                     }
                     // if the log is open and we're saving out NMEA data
                     if (Interlocked.Read(ref logState) == 2 && nmeaFile != null)
@@ -740,16 +745,8 @@ namespace glo2vbo
                 try
                 {
                     // a log still open when the link ends is closed as Stop does
-                    if (nmeaFile != null)
-                        nmeaFile.Close();
                     if (logFile != null)
-                    {
-                        logFile.Close();
-                        AddItem(listBoxFiles, logFile.Name);
-                        cursample = prevsample = null;
-                        this.ResetTimings();
-                    }
-                    logFile = nmeaFile = null;
+                        this.CloseLogFile();
                     Interlocked.Exchange(ref logState, 0);
                     this.Invoke(new Action(() =>
                     {
