@@ -433,36 +433,29 @@ namespace glo2vbo.Bluetooth
 
         string ReadVBSPTasNMEA()
         {
-            try 
+            string vbsptData = ReadRawVbspt();
+            if (vbsptData == null)
+                return null;
+
+            if (vbsptData.Length % VbsptMessageSize != 0)
+                throw new ArgumentException();
+
+            string buffer = "";
+            int pos = 0;
+            string vbspt;
+
+            while(pos < vbsptData.Length)
             {
-                string vbsptData = ReadRawVbspt();
-                if (vbsptData == null)
-                    return null;
-
-                if (vbsptData.Length % VbsptMessageSize != 0)
-                    throw new ArgumentException();
-
-                string buffer = "";
-                int pos = 0;
-                string vbspt;
-
-                while(pos < vbsptData.Length)
+                vbspt = vbsptData.Substring(pos, VbsptMessageSize);
+                if (!vbspt.StartsWith("$VBSPT$,"))
                 {
-                    vbspt = vbsptData.Substring(pos, VbsptMessageSize);
-                    if (!vbspt.StartsWith("$VBSPT$,"))
-                    {
-                        throw new ArgumentException();
-                    }
-
-                    buffer += VbsptToNmeaPair(vbspt);
-                    pos += VbsptMessageSize;
+                    throw new ArgumentException();
                 }
-                return buffer;
+
+                buffer += VbsptToNmeaPair(vbspt);
+                pos += VbsptMessageSize;
             }
-            catch( Exception )
-            {
-                throw;
-            }
+            return buffer;
         }
 
         string GetStringFromBytes(byte[] buffer, int offset, int len)
